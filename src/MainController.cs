@@ -365,12 +365,11 @@ public class MainController : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// The single-player record is saved but not read back here, so it starts at its field defaults
-	/// each launch.
-	/// </summary>
 	void LoadHighScores()
 	{
+		oldSinglePlayerBestScore = PlayerPrefs.GetFloat("oldSinglePlayerBestScore",0.0f);
+		singlePlayerBestScoreName = PlayerPrefs.GetString("singlePlayerBestScoreName","TOP DOG");
+
 		oldPlayerBestScore = PlayerPrefs.GetFloat("oldPlayerBestScore",0.0f);
 		playerBestScoreName = PlayerPrefs.GetString("playerBestScoreName","TOP DOG");
 

@@ -17,8 +17,7 @@ public class MenuHighScore : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Shows the unsaved latest single-player score, not the stored record.
-		bestScoreWorldCup.text = MainController.instance.singlePlayerBestScore.ToString();
+		bestScoreWorldCup.text = MainController.instance.oldSinglePlayerBestScore.ToString();
 		bestScorePlayerWorldCup.text = MainController.instance.singlePlayerBestScoreName;
 
 		bestScore.text = MainController.instance.oldPlayerBestScore.ToString();

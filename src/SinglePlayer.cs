@@ -166,6 +166,7 @@ public class SinglePlayer : MonoBehaviour
 	
 	void GameOver()
 	{
+		MainController.instance.SinglePlayerGameOver(playerScore, enemyScore);
 		ResetValues();
 	}
 	
