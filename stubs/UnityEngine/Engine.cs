@@ -40,9 +40,15 @@ namespace UnityEngine
 			foreach (GameObject go in Live().Where(o => o.isActive)) Enable(go, true);
 		}
 
-		// Clears the whole scene, time and the stored preferences' cache, as on a restart.
+		// Unloads the whole scene (OnDisable, then every object goes) and reads the stored preferences again, as on a restart.
 		public static void Reset()
 		{
+			foreach (GameObject go in Live().Where(o => o.isActive)) Enable(go, false);
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); destroys.Clear(); routines.Clear(); invokes.Clear(); touching.Clear();
 			loaded = false;
 			Time.time = 0; Time.timeScale = 1; frameCount = 0;
@@ -127,7 +133,7 @@ namespace UnityEngine
 		{
 			List<Collider> colliders = Live().Where(go => go.isActive).SelectMany(go => go.components.OfType<Collider>()).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			List<(Rigidbody body, Collider mine, Collider other, float t, Vector3 from, Vector3 move)> contacts = new List<(Rigidbody, Collider, Collider, float, Vector3, Vector3)>();
+			List<(Rigidbody body, Collider mine, Collider other, float t, Vector3 from)> contacts = new List<(Rigidbody, Collider, Collider, float, Vector3)>();
 			foreach (Rigidbody body in Live().Where(go => go.isActive).Select(go => go.rigidbody).Where(r => r != null).ToList())
 			{
 				if (body.useGravity) body.velocity += new Vector3(0, -9.81f, 0) * dt;
@@ -141,7 +147,7 @@ namespace UnityEngine
 					float t = UnityEngine.Physics.Sweep(mine.Middle(from), to - from, mine.size / 2, other);
 					if (t < 0 || now.Contains((other, mine))) continue;
 					now.Add((mine, other));
-					if (!touching.Contains((mine, other)) && !touching.Contains((other, mine))) contacts.Add((body, mine, other, t, from, to - from));
+					if (!touching.Contains((mine, other)) && !touching.Contains((other, mine))) contacts.Add((body, mine, other, t, from));
 				}
 			}
 			touching = now;
@@ -155,12 +161,12 @@ namespace UnityEngine
 					c.mine.gameObject.SendMessage("OnTriggerEnter", c.other, SendMessageOptions.DontRequireReceiver);
 					continue;
 				}
-				// No bounce: a moving body stops where it meets a solid collider.
+				// No bounce: a moving body that meets a solid collider stops short of it, where its step began.
 				if (c.body.velocity != Vector3.zero)
 				{
 					c.body.velocity = Vector3.zero;
-					c.body.transform.position = c.from + c.move * c.t;
-					c.body.lastPosition = c.body.transform.position;
+					c.body.transform.position = c.from;
+					c.body.lastPosition = c.from;
 					stopped = c.body;
 				}
 				c.other.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = c.mine, rigidbody = c.body }, SendMessageOptions.DontRequireReceiver);
