@@ -27,7 +27,15 @@ public static class Scene
 		return go;
 	}
 
-	static GameObject Hidden(string name, GameObject parent) { return Make(name, parent, active: false); }
+	static List<GameObject> hidden = new List<GameObject>();
+
+	// A screen hidden at start; with its children, once they are built, as Unity 3 scenes hide them.
+	static GameObject Hidden(string name, GameObject parent)
+	{
+		GameObject screen = Make(name, parent);
+		hidden.Add(screen);
+		return screen;
+	}
 
 	static UILabel Label(string name, GameObject parent, string text = "")
 	{
@@ -360,6 +368,8 @@ public static class Scene
 
 		main.multiplayerGamePrefab = PenaltyLevel(tickTock);
 		main.singleplayerGamePrefab = MatchLevel();
+		hidden.ForEach(screen => screen.SetActiveRecursively(false));
+		hidden.Clear();
 	}
 
 	static GameObject PenaltyLevel(AudioSource tickTock)
