@@ -170,7 +170,7 @@ public static class Scene
 			SendMessageOnClick animateOut = next.AddComponent<SendMessageOnClick>();
 			animateOut.messageReciever = tut.transform;
 			animateOut.messageToSend = "AnimateOut";
-			Move(next, null, setup, 1.0f);
+			Move(next, null, setup, 0.5f);
 		}
 
 		// Setup screens: names and start.

@@ -55,6 +55,8 @@ public class SinglePlayer : MonoBehaviour
 	void OnDisable ()
 	{
 		FingerGestures.OnTap -= OnTap;
+		// The field and ball were made in OnEnable, outside the level, so they go with it here.
+		ResetValues();
 	}
 	
 	/// <summary>

@@ -29,13 +29,40 @@ public class PenaltyTests : Play
 	public void AKickAtTheGoalScoresOnceWithACheer()
 	{
 		StartGame(true, "ana");
+		GameObject kicked = GameObject.FindGameObjectWithTag("Ball");
 		Swipe(0, 200);
-		Wait(2);
+		Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(480, 350, -Mathf.Abs(Camera.main.transform.position.z))), Find("FingerTrail").transform.position);
+		Assert.Equal(40, Game.goalie.leftDestination.position.x + Game.goalie.rightDestination.position.x - Game.goalie.transform.position.x, 1);
+		Wait(0.4f);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
+		Wait(0.2f);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ball").Length);
+		Wait(1.4f);
 		Assert.Equal(1, Game.player1Points);
 		Assert.Equal(100, Game.player1Accuracy);
 		Assert.Contains("sound: crowd cheers", output.ToString());
 		Assert.Equal("Score: 1", Find<UILabel>("M_Score").text);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ball").Length);
+		Wait(13);
+		Assert.True(kicked == null);
+	}
+
+	[Fact]
+	public void AFireballKicksHarderForFiveSeconds()
+	{
+		StartGame(true, "ana");
+		Swipe(0, 200);
+		float normal = GameObject.FindGameObjectWithTag("Ball").rigidbody.velocity.magnitude;
+		Wait(1);
+		Game.AddPowerup("Mega");
+		Assert.True(Shown("FirePowerup"));
+		GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
+		GameObject ball = balls[balls.Length - 1];
+		Swipe(0, 200);
+		Assert.Equal(normal * 1.5f, ball.rigidbody.velocity.magnitude, 2);
+		Assert.True(ball.GetComponent<MultiplayerBall>().isFireBall);
+		Assert.Contains("sound: fireball kick", output.ToString());
+		Wait(4.9f);
+		Assert.False(Shown("FirePowerup"));
 	}
 
 	[Fact]
