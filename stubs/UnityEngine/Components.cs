@@ -175,13 +175,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool isPlaying;
-		public AudioClip lastPlayed;
 
 		public void Play() { isPlaying = true; PlayOneShot(clip); }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip sound)
 		{
-			lastPlayed = sound;
 			Console.WriteLine("  sound: " + (sound == null ? name : sound.name));
 		}
 	}
