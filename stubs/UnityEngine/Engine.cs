@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal class Routine { public MonoBehaviour owner; public string name; public IEnumerator body; public float wake; public int frame; }
 		internal class Invoke { public MonoBehaviour owner; public string name; public float next, rate; }
 
-		public static int frameCount;
+		static int frameCount;
 
 		public static IEnumerable<GameObject> Live() { return objects.Where(go => !go.prefab && !go.destroyed).ToList(); }
 

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return string.Format("({0:F0}, {1:F0})", x, y); }
 	}
 
 	public struct Vector3
@@ -154,7 +153,6 @@ namespace UnityEngine
 	// Writes to standard error.
 	public static class Debug
 	{
-		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { Console.Error.WriteLine("line " + start + " to " + end); }

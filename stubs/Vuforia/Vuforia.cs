@@ -46,27 +46,13 @@ public class TrackableBehaviour : MonoBehaviour
 
 public static class TargetFinder
 {
-	public enum InitState { INIT_DEFAULT, INIT_RUNNING, INIT_SUCCESS, INIT_ERROR_NO_NETWORK_CONNECTION, INIT_ERROR_SERVICE_NOT_AVAILABLE }
-	public enum UpdateState { UPDATE_OK, UPDATE_ERROR_AUTHORIZATION_FAILED, UPDATE_ERROR_NO_NETWORK_CONNECTION, UPDATE_ERROR_SERVICE_NOT_AVAILABLE }
-
-	public struct TargetSearchResult
-	{
-		public string TargetName;
-		public string UniqueTargetId;
-	}
+	public enum InitState { INIT_SUCCESS }
+	public enum UpdateState { UPDATE_OK }
+	public struct TargetSearchResult { }
 }
 
-public interface IEditorTrackableBehaviour
-{
-	string TrackableName { get; }
-}
+public interface IEditorTrackableBehaviour { }
 
-public interface Marker
-{
-	int MarkerID { get; }
-}
+public interface Marker { }
 
-public interface MultiTarget
-{
-	string Name { get; }
-}
+public interface MultiTarget { }
