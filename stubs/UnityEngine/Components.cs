@@ -75,7 +75,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue;
-			foreach (Collider c in Engine.Live().Where(go => go.isActive).SelectMany(go => go.components.OfType<Collider>()))
+			foreach (Collider c in Engine.Active().SelectMany(go => go.components.OfType<Collider>()))
 			{
 				if (Sweep(ray.origin, Vector3.zero, Vector3.zero, c) == 0) continue;
 				float t = Sweep(ray.origin, ray.direction * 100000, Vector3.zero, c) * 100000;

@@ -25,6 +25,13 @@ namespace UnityEngine
 		static int frameCount;
 
 		public static IEnumerable<GameObject> Live() { return objects.Where(go => !go.prefab && !go.destroyed).ToList(); }
+		internal static List<GameObject> Active() { return Live().Where(go => go.isActive).ToList(); }
+
+		static void Gone(GameObject go)
+		{
+			go.destroyed = true;
+			foreach (Component c in go.components) c.destroyed = true;
+		}
 
 		// Keeps the object and its children out of the scene until Instantiate copies them in.
 		public static GameObject Prefab(GameObject go)
@@ -37,18 +44,14 @@ namespace UnityEngine
 		public static void Begin()
 		{
 			loaded = true;
-			foreach (GameObject go in Live().Where(o => o.isActive)) Enable(go, true);
+			foreach (GameObject go in Active()) Enable(go, true);
 		}
 
 		// Unloads the whole scene (OnDisable, then every object goes) and reads the stored preferences again, as on a restart.
 		public static void Reset()
 		{
-			foreach (GameObject go in Live().Where(o => o.isActive)) Enable(go, false);
-			foreach (GameObject go in objects)
-			{
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
+			foreach (GameObject go in Active()) Enable(go, false);
+			objects.ForEach(Gone);
 			objects.Clear(); destroys.Clear(); routines.Clear(); invokes.Clear(); touching.Clear();
 			loaded = false;
 			Time.time = 0; Time.timeScale = 1; frameCount = 0;
@@ -92,7 +95,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> behaviours = Live().Where(go => go.isActive).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+			List<MonoBehaviour> behaviours = Active().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in behaviours.Where(b => !b.started).ToList())
 				if (Alive(b)) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in behaviours)
@@ -103,7 +106,7 @@ namespace UnityEngine
 			foreach (Invoke i in invokes.ToList())
 				if (!i.owner.destroyed && i.owner.gameObject.isActive && Time.time >= i.next - 1e-4f) { i.next += i.rate; i.owner.Call(i.name); }
 			invokes.RemoveAll(i => i.owner.destroyed);
-			foreach (Animation a in Live().Where(go => go.isActive).SelectMany(go => go.components.OfType<Animation>()).ToList())
+			foreach (Animation a in Active().SelectMany(go => go.components.OfType<Animation>()).ToList())
 				if (a.isPlaying) a.Advance(Time.deltaTime);
 			foreach (var d in destroys.Where(d => d.time <= Time.time + 1e-4f).ToList())
 			{
@@ -122,8 +125,7 @@ namespace UnityEngine
 			foreach (GameObject o in go.Tree().ToList())
 			{
 				if (o.isActive) Enable(o, false);
-				o.destroyed = true;
-				foreach (Component c in o.components) c.destroyed = true;
+				Gone(o);
 				objects.Remove(o);
 			}
 		}
@@ -131,10 +133,11 @@ namespace UnityEngine
 		// Bodies move; a body that starts to touch a collider (also passing through it, or moved onto it) tells both.
 		static void Physics(float dt)
 		{
-			List<Collider> colliders = Live().Where(go => go.isActive).SelectMany(go => go.components.OfType<Collider>()).ToList();
+			List<GameObject> active = Active();
+			List<Collider> colliders = active.SelectMany(go => go.components.OfType<Collider>()).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Rigidbody body, Collider mine, Collider other, float t, Vector3 from)> contacts = new List<(Rigidbody, Collider, Collider, float, Vector3)>();
-			foreach (Rigidbody body in Live().Where(go => go.isActive).Select(go => go.rigidbody).Where(r => r != null).ToList())
+			foreach (Rigidbody body in active.Select(go => go.rigidbody).Where(r => r != null).ToList())
 			{
 				if (body.useGravity) body.velocity += new Vector3(0, -9.81f, 0) * dt;
 				body.transform.position += body.velocity * dt;
@@ -151,10 +154,10 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
-			Rigidbody stopped = null;
+			HashSet<Rigidbody> stopped = new HashSet<Rigidbody>();
 			foreach (var c in contacts.OrderBy(c => c.t))
 			{
-				if (c.body == stopped || c.body.destroyed || c.other.destroyed) continue;
+				if (stopped.Contains(c.body) || c.body.destroyed || c.other.destroyed) continue;
 				if (c.mine.isTrigger || c.other.isTrigger)
 				{
 					c.other.gameObject.SendMessage("OnTriggerEnter", c.mine, SendMessageOptions.DontRequireReceiver);
@@ -167,7 +170,7 @@ namespace UnityEngine
 					c.body.velocity = Vector3.zero;
 					c.body.transform.position = c.from;
 					c.body.lastPosition = c.from;
-					stopped = c.body;
+					stopped.Add(c.body);
 				}
 				c.other.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = c.mine, rigidbody = c.body }, SendMessageOptions.DontRequireReceiver);
 				c.mine.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = c.other, rigidbody = c.other.rigidbody }, SendMessageOptions.DontRequireReceiver);
