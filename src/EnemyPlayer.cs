@@ -104,6 +104,8 @@ public class EnemyPlayer : MonoBehaviour {
 				// seconds.
 				actionTimer = Random.Range(0.1f, 0.15f) * Vector3.Distance(pointA.position, pointB.position);		
 				lastAction = Time.time;
+				// The next run goes from the current position, where he stays after a pass or shot,
+				pointA.position = gameObject.transform.position;
 				
 				/// randomize goal to target
 				Vector3 randomGoalPoint = new Vector3(Random.Range(enemyGoal.transform.position.x-4.5f, enemyGoal.transform.position.x+4.5f), Random.Range(enemyGoal.transform.position.y-1.5f, enemyGoal.transform.position.y+1.5f),Random.Range(enemyGoal.transform.position.z-2f, enemyGoal.transform.position.z+2f));
@@ -134,10 +136,8 @@ public class EnemyPlayer : MonoBehaviour {
 						break;
 				}
 			
-				pointB.position = gameObject.transform.position;
-				// The next run goes from the current position to a random point with y 0 and z in
-				// -23..23.
-				pointA.position = new Vector3(Random.Range(enemyGoal.transform.position.x-2, gameObject.transform.position.x+2), 0, Random.Range(-23, 23));									
+				// to a random point with y 0 and z in -23..23.
+				pointB.position = new Vector3(Random.Range(enemyGoal.transform.position.x-2, gameObject.transform.position.x+2), 0, Random.Range(-23, 23));									
 			}
 		}
 	}

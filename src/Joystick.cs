@@ -95,10 +95,10 @@ public class Joystick : MonoBehaviour {
 			}
 		}
 
-		// z stays 0, so the joystick maps to movement in x and y only.
+		// y stays 0, so the joystick maps to movement on the field's ground, in x and z.
 		Vector3 returnDir = new Vector3(0,0,0);
 		returnDir.x = joystickThumb.localPosition.x / xDistanceLimit;
-		returnDir.y = joystickThumb.localPosition.y / yDistanceLimit;
+		returnDir.z = joystickThumb.localPosition.y / yDistanceLimit;
 
 		baseMovementDirection = returnDir;
 			

@@ -157,7 +157,7 @@ public class MainController : MonoBehaviour {
 
 	public void SinglePlayerGameOver(int _homeScore,int _awayScore)
 	{
-		audio.Play();
+		if(!Options.instance.disableMusic) audio.Play();
 		cState = GameState.Menu;
 		Destroy(currentGameLevel);
 		GameHUD.SetActiveRecursively(false);
@@ -184,7 +184,7 @@ public class MainController : MonoBehaviour {
 
 	void QuitGame()
 	{
-		audio.Play();
+		if(!Options.instance.disableMusic) audio.Play();
 		Destroy(currentGameLevel);
 		GameHUD.SetActiveRecursively(false);
 		MultiGameHUD.SetActiveRecursively(false);
@@ -237,7 +237,7 @@ public class MainController : MonoBehaviour {
 
 	public void MultiPlayerGameOver(int _player1Score,int _player2Score)
 	{
-		audio.Play();
+		if(!Options.instance.disableMusic) audio.Play();
 		player1BestScore = MultiplayerController.instance.player1Points;
 		player1BestPowerups = MultiplayerController.instance.player1Powerups;
 		player1BestAccuracy = MultiplayerController.instance.player1Accuracy;
@@ -256,7 +256,7 @@ public class MainController : MonoBehaviour {
 
 	public void SingleMultiPlayerGameOver(int _player1Score)
 	{
-		audio.Play();
+		if(!Options.instance.disableMusic) audio.Play();
 		
 		// With one player, a custom name in slot 1 means the results belong to player 1; otherwise
 		// they are filed under player 2.

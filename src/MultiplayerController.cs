@@ -347,10 +347,6 @@ public class MultiplayerController : MonoBehaviour
 		{
 			// Count Accuracy.
 			player1Accuracy = shotsTaken > 0 ? (shotsMade / shotsTaken) * 100 : 0f;
-			
-			// Counters are cleared so player 2's accuracy starts from zero.
-			shotsTaken = 0;
-			shotsMade = 0;
 			NGUITools.PlaySound(airHornSound);
 			
 			// Check for single player mode and end the game if we are.
@@ -384,6 +380,9 @@ public class MultiplayerController : MonoBehaviour
 			// Continue to player 2 game.
 			mState = MultiplayerState.Player2Turn;
 			timeTillNextState = 45f;
+			// Counters are cleared so player 2's accuracy starts from zero.
+			shotsTaken = 0;
+			shotsMade = 0;
 			intermission = false;
 			nextPowerup = 5f;
 		}

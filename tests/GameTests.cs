@@ -212,6 +212,15 @@ public class GameTests : Play
 		StartGame(false);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("AllyPlayer").Length);
 		Assert.True(Find<AllyPlayer>("AllyGoalie").hasBall);
+		Marker("ImageTarget", false);
+		Click("QuitButton");
+		Send("SetMultiPlayer");
+		Send("StartGame");
+		Click("QuitButton");
+		Wait(0.1f);
+		Assert.True(Shown("Menu") && !Shown("MultiplayerLevel") && !Shown("Ball"));
+		StartGame(true);
+		Assert.Equal(MultiplayerController.MultiplayerState.Player1Turn, MultiplayerController.instance.mState);
 	}
 
 	[Fact]

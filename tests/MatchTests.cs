@@ -52,7 +52,12 @@ public class MatchTests : Play
 		Wait(3.5f);
 		EnemyPlayer[] enemies = { Find<EnemyPlayer>("Enemy1"), Find<EnemyPlayer>("Enemy2"), Find<EnemyPlayer>("Enemy3") };
 		Assert.True(enemies[0].hasBall || enemies[1].hasBall);
-		for (int i = 0; i < 900 && Match.cState == SinglePlayer.PlayState.Defending; i++) Engine.Step();
+		for (int i = 0; i < 900 && Match.cState == SinglePlayer.PlayState.Defending; i++)
+		{
+			Vector3[] before = System.Array.ConvertAll(enemies, enemy => enemy.transform.position);
+			Engine.Step();
+			for (int e = 0; e < 3 && Match.cState == SinglePlayer.PlayState.Defending; e++) Assert.True(Vector3.Distance(before[e], enemies[e].transform.position) < 5);
+		}
 		Assert.Equal(SinglePlayer.PlayState.Attacking, Match.cState);
 		Assert.True(Ally("AllyGoalie").hasBall);
 	}
@@ -124,9 +129,10 @@ public class MatchTests : Play
 		StartGame(false);
 		Joystick stick = Find<Joystick>("Joystick");
 		Vector3 start = Find("AllyGoalie").transform.position;
-		FingerGestures.Drag(new Vector2(80, 80), new Vector2(300, 0), 5);
-		Assert.Equal(new Vector3(50, 0, 0), stick.joystickThumb.localPosition);
-		Assert.True(Find("AllyGoalie").transform.position.x > start.x + 2);
+		FingerGestures.Drag(new Vector2(80, 80), new Vector2(300, 300), 5);
+		Assert.Equal(new Vector3(50, 50, 0), stick.joystickThumb.localPosition);
+		Vector3 end = Find("AllyGoalie").transform.position;
+		Assert.True(end.x > start.x + 2 && end.z > start.z + 2 && end.y == start.y);
 		Wait(0.15f);
 		Assert.Equal(Vector3.zero, stick.joystickThumb.localPosition);
 		Wait(9.5f);

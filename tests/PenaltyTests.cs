@@ -124,7 +124,9 @@ public class PenaltyTests : Play
 	{
 		StartGame(true, "ana", "bea");
 		Swipe(0, 200);
-		Wait(45.5f);
+		Wait(44);
+		Swipe(0, 200);
+		Wait(1.5f);
 		Assert.Equal("BEA, it's your turn!\nPress Start to begin!", Find<UILabel>("IntermissionLabel").text);
 		Assert.Equal(MainController.GameState.Pause, main.cState);
 		Click("NextPlayerButton");
@@ -139,12 +141,14 @@ public class PenaltyTests : Play
 		Assert.True(Shown("WinScreenMulti2"));
 		Assert.Equal("BEA", Find<UILabel>("WinScreenMulti2_Name2").text);
 		Assert.Equal("2", Find<UILabel>("WinScreenMulti2_Score2").text);
+		Assert.Equal("50%", Find<UILabel>("WinScreenMulti2_Accuracy1").text);
+		Assert.Equal("100%", Find<UILabel>("WinScreenMulti2_Accuracy2").text);
 		Assert.True(Find<UISprite>("WinScreenMulti2_Crown2").enabled && !Find<UISprite>("WinScreenMulti2_Crown1").enabled);
 		Restart();
 		Assert.Equal(2, main.oldPlayerBestScore);
 		Assert.Equal("BEA", main.playerBestScoreName);
 		Assert.Equal(100, main.oldPlayerBestAccuracy);
-		Assert.Equal("ANA", main.playerBestAccuracyName);
+		Assert.Equal("BEA", main.playerBestAccuracyName);
 	}
 
 	[Fact]

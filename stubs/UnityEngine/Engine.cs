@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop, for the host program and the tests only: it keeps the scene's
 // objects and prefabs, copies prefabs in, and runs game time in fixed frames in Unity's order (Starts,
-// Updates, physics, coroutines and invokes, animations, pending destroys).
+// Updates, physics, coroutines and invokes, animations, pending destroys). As in Unity, an exception in a
+// script's message is logged and the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -92,6 +93,7 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			DestroyDue();
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -108,12 +110,18 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner.destroyed);
 			foreach (Animation a in Active().SelectMany(go => go.components.OfType<Animation>()).ToList())
 				if (a.isPlaying) a.Advance(Time.deltaTime);
+			DestroyDue();
+			Input.buttonDown = false;
+		}
+
+		// Destroys fall due at the end of the frame that asks for them; those asked for between frames go before the next frame.
+		static void DestroyDue()
+		{
 			foreach (var d in destroys.Where(d => d.time <= Time.time + 1e-4f).ToList())
 			{
 				destroys.Remove(d);
 				DestroyNow(d.obj as GameObject);
 			}
-			Input.buttonDown = false;
 		}
 
 		static bool Alive(MonoBehaviour b) { return !b.destroyed && b.isEnabled && b.gameObject.isActive; }
