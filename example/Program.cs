@@ -8,8 +8,9 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		CameraDevice.Instance.takesContinuousAutofocus = !args.Contains("refuse-autofocus");
 		Scene.Start("prefs.txt");
 		List<string> seen = Screen();
 		seen.ForEach(l => Console.WriteLine(l));

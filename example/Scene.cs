@@ -15,6 +15,8 @@ public static class Scene
 		Engine.Reset();
 		Build();
 		Engine.Begin();
+		// Stands for play on awake: the menu music starts as the scene loads.
+		main.audio.Play();
 		Engine.Step();
 	}
 
@@ -310,7 +312,7 @@ public static class Scene
 		cupHud.joystickRight = sticks[1];
 		cupHud.kickBtnLeft = Button("KickLeft", hud);
 		cupHud.kickBtnRight = Button("KickRight", hud);
-		QuitButton("W_Quit", hud, null, menu);
+		QuitButton("W_Quit", hud, pause, menu);
 
 		// Penalty HUD.
 		GameObject mhud = Hidden("MultiGameHUD", ui);
@@ -349,7 +351,7 @@ public static class Scene
 			place.positionByY = 0.5f;
 			place.offsetY = -20;
 		}
-		QuitButton("M_Quit", mhud, null, menu);
+		QuitButton("M_Quit", mhud, pause, menu);
 
 		// Image targets, and a 3D button in the camera's view.
 		foreach (string target in new[] { "ImageTarget", "ImageTarget_DOLLAR" })

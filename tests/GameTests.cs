@@ -122,14 +122,17 @@ public class GameTests : Play
 	public void OptionsSwitchTheMusicAndThePowerupNotices()
 	{
 		Click("OptionsButton");
-		Assert.True(Shown("OptionsBackdrop"));
-		main.audio.Play();
+		Assert.True(Shown("OptionsBackdrop") && main.audio.isPlaying);
 		Click("MusicCheckbox");
 		Assert.False(main.audio.isPlaying);
 		Click("MusicCheckbox");
 		Assert.True(main.audio.isPlaying);
+		Click("MusicCheckbox");
 		Click("OptionsBack");
 		Assert.False(Shown("OptionsBackdrop"));
+		StartGame(false);
+		Click("W_Quit");
+		Assert.False(main.audio.isPlaying);
 		PowerupHUDAnimation.instance.TimePowerup();
 		Assert.False(Find<UISprite>("BonusTimeNotice").enabled);
 		Click("OptionsButton");
@@ -204,7 +207,7 @@ public class GameTests : Play
 	{
 		StartGame(false);
 		Marker("ImageTarget", false);
-		Click("QuitButton");
+		Click("W_Quit");
 		Wait(0.1f);
 		Assert.Equal(MainController.GameState.Menu, main.cState);
 		Assert.True(Shown("Menu") && !Shown("PauseScreen") && !Shown("GameHUD"));

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	// A box around the object's position (scale left out).
 	public class Collider : Component
@@ -26,7 +26,7 @@ namespace UnityEngine
 		internal Vector3? lastPosition;
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity += (mode == ForceMode.Impulse ? force : force * Time.deltaTime) / mass;
+			velocity += force / mass;
 		}
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in for the AR camera library (a device): the camera's focus, the tracking of image targets
-// that the host sets, and the types that the editor interfaces in src/ name.
+// that the host sets, and the types that the editor interfaces in src/ name. It prints the focus modes asked for.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,7 +16,9 @@ public class CameraDevice
 
 	public bool SetFocusMode(FocusMode mode)
 	{
-		if (mode == FocusMode.FOCUS_MODE_CONTINUOUSAUTO && !takesContinuousAutofocus) return false;
+		bool refused = mode == FocusMode.FOCUS_MODE_CONTINUOUSAUTO && !takesContinuousAutofocus;
+		Console.WriteLine("  focus: " + mode + (refused ? " refused" : ""));
+		if (refused) return false;
 		focusMode = mode;
 		return true;
 	}
@@ -46,8 +49,8 @@ public class TrackableBehaviour : MonoBehaviour
 
 public static class TargetFinder
 {
-	public enum InitState { INIT_SUCCESS }
-	public enum UpdateState { UPDATE_OK }
+	public enum InitState { }
+	public enum UpdateState { }
 	public struct TargetSearchResult { }
 }
 
