@@ -81,7 +81,10 @@ namespace UnityEngine
 
 		static void Resume(Routine r)
 		{
-			if (!r.body.MoveNext()) { routines.Remove(r); return; }
+			bool more = false;
+			try { more = r.body.MoveNext(); }
+			catch (Exception error) { Debug.LogError(r.owner.GetType().Name + "." + r.name + ": " + error.Message); }
+			if (!more) { routines.Remove(r); return; }
 			r.wake = r.body.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 			r.frame = frameCount;
 		}
