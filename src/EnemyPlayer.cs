@@ -100,9 +100,6 @@ public class EnemyPlayer : MonoBehaviour {
 		if (Time.time > lastAction + actionTimer) {
 		
 			if (hasBall) {
-				// Run time grows with distance: 10 units at factor 0.1 to 0.15 gives 1 to 1.5
-				// seconds.
-				actionTimer = Random.Range(0.1f, 0.15f) * Vector3.Distance(pointA.position, pointB.position);		
 				lastAction = Time.time;
 				// The next run goes from the current position, where he stays after a pass or shot,
 				pointA.position = gameObject.transform.position;
@@ -138,6 +135,9 @@ public class EnemyPlayer : MonoBehaviour {
 			
 				// to a random point with y 0 and z in -23..23.
 				pointB.position = new Vector3(Random.Range(enemyGoal.transform.position.x-2, gameObject.transform.position.x+2), 0, Random.Range(-23, 23));									
+				// Run time grows with distance: 10 units at factor 0.1 to 0.15 gives 1 to 1.5
+				// seconds.
+				actionTimer = Random.Range(0.1f, 0.15f) * Vector3.Distance(pointA.position, pointB.position);		
 			}
 		}
 	}

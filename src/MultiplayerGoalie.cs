@@ -63,9 +63,8 @@ public class MultiplayerGoalie : MonoBehaviour
 		{
 			if(runningBack)
 			{
-				// When frozen, the lerp runs at a quarter of the pace. The end test below still
-				// uses the normal time, so the keeper turns back after covering only a quarter of
-				// the path.
+				// When frozen, the lerp runs at a quarter of the pace, and so does the end test
+				// below.
 				transform.position = Vector3.Lerp(leftDestination.position, rightDestination.position, ((Time.time - lastSwapTime) / moveSpeed) * 0.25f);
 			}
 			else
@@ -87,7 +86,7 @@ public class MultiplayerGoalie : MonoBehaviour
 		}
 
 		// Check if we've met our destination.
-		if(((Time.time - lastSwapTime) / moveSpeed) >= 1)
+		if(((Time.time - lastSwapTime) / moveSpeed) * (isFrozen ? 0.25f : 1f) >= 1)
 		{
 			lastSwapTime = Time.time;
 			runningBack = !runningBack;
@@ -122,7 +121,7 @@ public class MultiplayerGoalie : MonoBehaviour
 			if(isFrozen == true)
 			{
 				animation["portero_guardia_izquierda"].speed = 0.25f;
-				animation["portero_guardia_izquierda"].speed = 0.25f;
+				if(!runningBack) animation["portero_guardia_izquierda"].speed = -0.25f;
 			}
 		}
 	}

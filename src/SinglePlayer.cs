@@ -60,7 +60,8 @@ public class SinglePlayer : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Destroy is deferred to the end of the frame. lState and passingBall are left as they are.
+	/// Destroy is deferred to the end of the frame, so the field is first deactivated to keep its
+	/// players out of the tag lookups of a new game. lState is left as it is.
 	/// </summary>
 	void ResetValues()
 	{
@@ -70,10 +71,13 @@ public class SinglePlayer : MonoBehaviour
 		}
 		if(soccerField != null)
 		{
+			soccerField.SetActiveRecursively(false);
 			Destroy(soccerField);
 		}
 		
 		cState = PlayState.Attacking;
+		// A pass stopped with its object never clears the flag itself.
+		passingBall = false;
 		
 		playerScore = 0;
 		enemyScore = 0;
@@ -104,7 +108,7 @@ public class SinglePlayer : MonoBehaviour
 
 		//check if a target was hit
 	  	RaycastHit rayCastHit;
-	  	if(!Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out rayCastHit))
+	  	if(!Physics.Raycast (Camera.main.ScreenPointToRay (fingerPos), out rayCastHit))
 		{
 			return;
 		}
@@ -317,6 +321,7 @@ public class SinglePlayer : MonoBehaviour
 		activePlayer = allyGoalie;
 		activePlayer.GetComponent<AllyPlayer>().playerControlled = true;
 		enemyGoalie.GetComponent<EnemyPlayer>().hasBall = true;
+		activeEnemy = enemyGoalie;
 		
 		passingBall = false;
 		

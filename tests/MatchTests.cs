@@ -22,6 +22,17 @@ public class MatchTests : Play
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("EnemyPlayer").Length + 1);
 		Assert.Equal(Holder("AllyGoalie"), BallAt);
 		Assert.True(Ally("AllyGoalie").hasBall && Ally("AllyGoalie").playerControlled);
+		// The level turned off during a pass and on again in the same frame starts a whole new game.
+		Tap(Find("Ally1").transform.position);
+		GameObject level = Find("SinglePlayerLevel");
+		level.SetActiveRecursively(false);
+		level.SetActiveRecursively(true);
+		Wait(0.1f);
+		Assert.Equal(3, Match.allyPlayers.Length);
+		Assert.Equal(Holder("AllyGoalie"), BallAt);
+		Tap(Find("Ally1").transform.position);
+		Wait(1.5f);
+		Assert.True(Ally("Ally1").hasBall);
 	}
 
 	[Fact]
