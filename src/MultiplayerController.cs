@@ -138,27 +138,25 @@ public class MultiplayerController : MonoBehaviour
 	private void OnDragMove(Vector2 _fingerPos, Vector2 _delta)
 	{
 		// We use the camera's right/forward values to create our forces.
-		Vector3 dT = Camera.main.transform.right;
-        Vector3 dB = Camera.main.transform.forward;
+		Vector3 rightForce = Camera.main.transform.right;
+        Vector3 forwardForce = Camera.main.transform.forward;
          
         // How much is the user swiping?
-        float tempSwipe = _delta.magnitude;
+        float swipeLength = _delta.magnitude;
         
         // Normalize the gesture vector.
         _delta.Normalize();
 		
 		// Scale factors on the gesture vector.
-        dT *= _delta.x * 75f;
+        rightForce *= _delta.x * 75f;
         // Each axis is scaled by 75 after normalizing, so the swipe length does not change
         // horizontal strength; it only sets the lift.
-        dB *= _delta.y * 75f;
+        forwardForce *= _delta.y * 75f;
          
-        // Compute final velocity direction
-        // and set it to a Vector3 object.
-        Vector3 ballV = dT + dB;
-        ballVector = ballV;
+        // Compute final velocity direction.
+        ballVector = rightForce + forwardForce;
 		// Lift comes from the raw swipe length: a 40-pixel delta gives y = 5.
-		ballVector.y = tempSwipe / 8f;
+		ballVector.y = swipeLength / 8f;
 	}
 	
 	private void OnDragEnd(Vector2 _fingerPos)
@@ -317,8 +315,8 @@ public class MultiplayerController : MonoBehaviour
 			{
 				alarmClock.animation.Stop();
 				tickTockAudio.Stop();
-				UISprite[] myCoolSprites = alarmClock.GetComponentsInChildren<UISprite>();
-				foreach(UISprite singleSprite in myCoolSprites)
+				UISprite[] clockSprites = alarmClock.GetComponentsInChildren<UISprite>();
+				foreach(UISprite singleSprite in clockSprites)
 				{
 					singleSprite.enabled = false;
 					// Resets the clock sprites so only those named with "0" stay visible after the
