@@ -11,7 +11,7 @@ public class MultiplayerGoalie : MonoBehaviour
 	// Our initial move speed.
 	private float initialMoveSpeed;
 	
-	// Time we last recieved a swap request.
+	// Time we last received a swap request.
 	private float lastSwapTime;
 
 	// Left or right?

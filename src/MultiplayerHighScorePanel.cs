@@ -32,7 +32,7 @@ public class MultiplayerHighScorePanel : MonoBehaviour
 	{
 		if(sType == ScreenType.Multiplayer)
 		{
-			SyncMutiplayerStats();	
+			SyncMultiplayerStats();	
 		}
 		if(sType == ScreenType.SinglePlayer)
 		{
@@ -44,7 +44,7 @@ public class MultiplayerHighScorePanel : MonoBehaviour
 		}
 	}
 	
-	private void SyncMutiplayerStats()
+	private void SyncMultiplayerStats()
 	{
 		// Player 1
 		player1Name.text = MainController.instance.player1Name;
