@@ -21,11 +21,11 @@ public class Ball : MonoBehaviour {
 	void Update () {
 		if (transform.parent == null) {
 			if (arcKick) {
-		        Vector3 _Pos = Vector3.Lerp(startPos, endPos.position, (Time.time - startTime) / travelTime);
+		        Vector3 arcPosition = Vector3.Lerp(startPos, endPos.position, (Time.time - startTime) / travelTime);
 				// Sin of 0..pi rises from 0 to 1 and back to 0, so the arc peaks halfway; with
 				// travelTime 1.5 the peak is 3 units above the straight line.
-				_Pos.y += trajectoryHeight * Mathf.Sin (Mathf.Clamp01((Time.time - startTime) / travelTime) * Mathf.PI);
-		        transform.position = _Pos;
+				arcPosition.y += trajectoryHeight * Mathf.Sin (Mathf.Clamp01((Time.time - startTime) / travelTime) * Mathf.PI);
+		        transform.position = arcPosition;
 			} else {
 		        transform.position = Vector3.Lerp(startPos, endPos.position, (Time.time - startTime) / travelTime);
 			}

@@ -17,7 +17,7 @@ public class DontShowPageAgain : MonoBehaviour
 		
 		// The key is the checkbox's object name, so renaming it loses the stored choice. A missing
 		// key reads as 0, which means show.
-		bool shouldIShow = (PlayerPrefs.GetInt(dontShowCheckbox.name, 0) == 0) ? true : false;
+		bool shouldIShow = PlayerPrefs.GetInt(dontShowCheckbox.name, 0) == 0;
 		
 		dontShowCheckbox.isChecked = !shouldIShow;
 		

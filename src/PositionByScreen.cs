@@ -38,8 +38,7 @@ public class PositionByScreen : MonoBehaviour
 		}
 		// Converts screen pixels to UI units. E.g. activeHeight 640 on a 1280x960 screen gives
 		// about 0.667, so positionByX 0.5 puts x at about 426.7 plus offsetX.
-		float currentAspect = (float)uiRoot.activeHeight / Screen.height;
-		scaleFactor = currentAspect;
+		scaleFactor = (float)uiRoot.activeHeight / Screen.height;
 		// This is an exact float comparison, so any drift from the formula triggers a reposition.
 		if((transform.localPosition.x != Screen.width * positionByX * scaleFactor + offsetX))
 		{

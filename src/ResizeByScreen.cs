@@ -65,8 +65,7 @@ public class ResizeByScreen : MonoBehaviour
 		}
 		// E.g. activeHeight 640 on a 1280x960 screen gives about 0.667. With percentWidth 1 and
 		// widthPadding 20, scale.x becomes about 833.3.
-		float currentAspect = (float)uiRoot.activeHeight / Screen.height;
-		scaleFactor = currentAspect;
+		scaleFactor = (float)uiRoot.activeHeight / Screen.height;
 		
 		if(scaleWidth)
 		{
@@ -79,7 +78,7 @@ public class ResizeByScreen : MonoBehaviour
 		if(scaleHeight)
 		{
 			// Height is stored in localScale.z, not y.
-			if((transform. localScale.z != (Screen.height * scaleFactor * percentHeight) - heightPadding))
+			if((transform.localScale.z != (Screen.height * scaleFactor * percentHeight) - heightPadding))
 			{
 				ResizeMe();
 				return;
