@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Callback contract for TargetFinder cloud recognition: initialization, init and update errors,
 /// scanning on/off changes, and each new search result are reported through these methods.

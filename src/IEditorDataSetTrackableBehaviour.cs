@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Editor access to the data set a trackable comes from, by name and path.
 /// </summary>

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Editor access to a marker's numeric ID and its initialization from a Marker.
 /// </summary>

@@ -1,9 +1,7 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Adds MultiTarget initialization to the data-set trackable editor contract.
 /// </summary>
-public interface IEditorMultiTargetBehaviour : IEditorDataSetTrackableBehaviour, IEditorTrackableBehaviour
+public interface IEditorMultiTargetBehaviour : IEditorDataSetTrackableBehaviour
 {
 	void InitializeMultiTarget(MultiTarget multiTarget);
 }
