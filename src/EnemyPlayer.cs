@@ -101,7 +101,7 @@ public class EnemyPlayer : MonoBehaviour {
 		
 			if (hasBall) {
 				lastAction = Time.time;
-				// The next run goes from the current position, where he stays after a pass or shot,
+				// The next run goes from where he stands, as he stays put for a pass or shot.
 				pointA.position = gameObject.transform.position;
 				
 				/// randomize goal to target
@@ -133,7 +133,7 @@ public class EnemyPlayer : MonoBehaviour {
 						break;
 				}
 			
-				// to a random point with y 0 and z in -23..23.
+				// It ends at a random point with y 0 and z in -23..23.
 				pointB.position = new Vector3(Random.Range(enemyGoal.transform.position.x-2, gameObject.transform.position.x+2), 0, Random.Range(-23, 23));									
 				// Run time grows with distance: 10 units at factor 0.1 to 0.15 gives 1 to 1.5
 				// seconds.
